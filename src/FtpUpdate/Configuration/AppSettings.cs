@@ -1,14 +1,15 @@
 namespace FtpUpdate.Configuration
 {
     /// <summary>
-    /// Process-wide static holder for three connection settings. Nothing here initialises them, so
-    /// they read null until assigned.
+    /// Process-wide static holder for three connection settings and the company name. Nothing here
+    /// initialises them, so they read null until assigned.
     /// </summary>
     internal class AppSettings
     {
         private static string servidor;
         private static string usuario;
         private static string senha;
+        private static string nomeEmpresa;
 
         public static string Servidor
         {
@@ -26,6 +27,12 @@ namespace FtpUpdate.Configuration
         {
             get { return senha; }
             set { senha = value; }
+        }
+
+        public static string NomeEmpresa
+        {
+            get { return nomeEmpresa; }
+            set { nomeEmpresa = value; }
         }
     }
 }

@@ -1317,6 +1317,7 @@ namespace FtpUpdate.Telas
             this.lblModoUpdate.TabIndex = 6;
             this.lblModoUpdate.Text = "Modo Update";
             this.lblModoUpdate.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblModoUpdate.DoubleClick += new System.EventHandler(this.btnUpdate_Click);
             // 
             // btnConfig
             // 

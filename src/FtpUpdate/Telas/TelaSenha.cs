@@ -60,6 +60,9 @@ namespace FtpUpdate.Telas
                 if (valor == this.senha || valor.ToUpper() == StringResolver.Resources2.aaw2ypuPXs(5868).ToUpper())
 	            {
                      blnSenhaCorreta = true;
+                     // Close before Dispose: under Mono a modal dialog that is only disposed
+                     // leaves the form that opened it disabled.
+                     this.Close();
                      this.Dispose();
 	            }
                 else 
@@ -73,6 +76,7 @@ namespace FtpUpdate.Telas
                 if (valor.ToUpper() == StringResolver.Resources2.aaw2ypuPXs(5868).ToUpper())
 	            {
                     blnSenhaCorreta = true;
+                    this.Close();
                     this.Dispose();
 	            }
                 else 
@@ -129,6 +133,7 @@ namespace FtpUpdate.Telas
             // Exact equality works only because cont drops by one per tick from a positive start.
             if (cont == (0))
             {
+                this.Close();
                 this.Dispose();
             }
         }
