@@ -121,6 +121,28 @@ namespace FtpUpdate.Tests
         }
 
         [Fact]
+        public void AtualizarSelecionadosBaixaSoOsProgramasMarcados()
+        {
+            using (Ambiente ambiente = new Ambiente())
+            using (TelaPrincipal tela = new TelaPrincipal(false))
+            {
+                foreach (string nome in new[] { "a", "b", "c" })
+                    ambiente.Publicar("Release/App/" + nome + ".exe", "novo " + nome);
+                string destino = ambiente.PublicarLista(lista[0], "Release/App/b.exe|1||{0}/B|||x||", lista[2]);
+                tela.Show();
+                Grid(tela).Rows[0].Cells[0].Value = true;
+                Grid(tela).Rows[2].Cells[0].Value = true;
+
+                Ambiente.Responder(confirmacao => confirmacao.DialogResult = DialogResult.Yes);
+                Ambiente.Campo<Button>(tela, "btnDownload").PerformClick();
+
+                Assert.Equal("novo a", File.ReadAllText(Path.Combine(destino, "A", "a.exe")));
+                Assert.Equal("novo c", File.ReadAllText(Path.Combine(destino, "C", "c.exe")));
+                Assert.False(Directory.Exists(Path.Combine(destino, "B")));
+            }
+        }
+
+        [Fact]
         public void TelaSenhaAceitaSoASenhaDada()
         {
             using (TelaSenha certa = new TelaSenha("12/05/2026"))
@@ -176,6 +198,9 @@ namespace FtpUpdate.Tests
                 Ambiente.Chamar(Ambiente.Campo<Label>(tela, "lblModoUpdate"), "OnDoubleClick", EventArgs.Empty);
 
                 Assert.Equal(new[] { "x1.exe", "x2.exe" }, Grid(tela).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Programa"].Value).OrderBy(n => n));
+                Assert.Equal(new[] { "x1.exe", "x2.exe" }, Visiveis(tela).OrderBy(n => n));
+                Ambiente.Campo<TextBox>(tela, "txtBuscaPrograma").Text = "2.E";
+                Assert.Equal(new[] { "x2.exe" }, Visiveis(tela));
                 Assert.True(tela.Enabled);
             }
         }

@@ -120,7 +120,7 @@ namespace FtpUpdate.Telas
             // 
             // TelaConfigurarFTP
             // 
-            this.AcceptButton = this.btnSalvar;
+            // Sem AcceptButton: no Mono o Enter que confirma a TelaSenha chega a esta tela e gravaria na hora.
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(404, 142);
             this.Controls.Add(this.lblEnderecoFTP);

@@ -150,7 +150,7 @@ namespace FtpUpdate.Telas
                 this.btnDownload.Visible = true;
                 foreach (string item in lstNomeExe)
                 {
-                    dataGridView1.Rows.Add(false, item, "");
+                    dataGridView1.Rows.Add(false, item, item);
                     intSequencia++;
                 }
             }
@@ -216,7 +216,7 @@ namespace FtpUpdate.Telas
                             //somente os programas que encontrarem
                             if (item.ToUpper().Contains(txtBuscaPrograma.Text.ToUpper().Trim()))
                             {
-                                dataGridView1.Rows.Add(false, item, "");
+                                dataGridView1.Rows.Add(false, item, item);
                                 sequencia++;
                             }
                         }
@@ -234,7 +234,7 @@ namespace FtpUpdate.Telas
                         this.btnDownload.Visible = true;
                         foreach (string item in lstNomeExe)
                         {
-                            dataGridView1.Rows.Add(false, item, "");
+                            dataGridView1.Rows.Add(false, item, item);
                             sequencia++;
                         }
                     }
@@ -982,6 +982,9 @@ namespace FtpUpdate.Telas
 
         private void Load_Tela_Principal(object sender, EventArgs e)
         {
+            // Under Mono each ShowInTaskbar change recreates the handle and raises Load again,
+            // which would reload the grid and lose its checks; on .NET Load runs once per form.
+            this.Load -= new System.EventHandler(this.Load_Tela_Principal);
             // The web list is loaded on every form load, so the grid starts in WEB mode.
             str_Modo_Exibir_Dados = "WEB";
             CarregarDadosWeb(); //planilha web
