@@ -23,20 +23,22 @@ namespace FtpClient
             ftpRequest.UsePassive = true;
             ftpRequest.UseBinary = true;
             ftpRequest.KeepAlive = true;
-            FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse();
-            Stream ftpStream = response.GetResponseStream();
             byte[] buffer = new byte[2048];
-            FileStream file = new FileStream(destinationFilename, FileMode.Create);
-            int readCount = ftpStream.Read(buffer, 0, buffer.Length);
-            while (readCount > 0)
+            using (FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse())
+            using (Stream ftpStream = response.GetResponseStream())
+            using (FileStream file = new FileStream(destinationFilename, FileMode.Create))
             {
-                file.Write(buffer, 0, readCount);
-                readCount = ftpStream.Read(buffer, 0, buffer.Length);
-            }
+                int readCount = ftpStream.Read(buffer, 0, buffer.Length);
+                while (readCount > 0)
+                {
+                    file.Write(buffer, 0, readCount);
+                    readCount = ftpStream.Read(buffer, 0, buffer.Length);
+                }
 
-            file.Close();
-            ftpStream.Close();
-            response.Close();
+                file.Close();
+                ftpStream.Close();
+                response.Close();
+            }
         }
 
         public String RunFtpCommand(string remoteFile, string localFile)
@@ -54,7 +56,14 @@ namespace FtpClient
 
             try
             {
+                byte[] fileContent = File.ReadAllBytes(localFile);
+                using (Stream writer = ftpRequest.GetRequestStream())
+                {
+                    writer.Write(fileContent, 0, fileContent.Length);
+                }
+
                 WebResponse response = ftpRequest.GetResponse();
+                response.Close();
                 return "";
             }
             catch (Exception ex)
@@ -72,18 +81,21 @@ namespace FtpClient
             FtpWebRequest listRequest = (FtpWebRequest)WebRequest.Create(enderecoFTP + "/" + remoteDir);
             listRequest.Credentials = new NetworkCredential(usuarioFTP, senhaFTP);
             listRequest.Method = WebRequestMethods.Ftp.ListDirectory;
-            StreamReader reader = new StreamReader(listRequest.GetResponse().GetResponseStream());
-            string name = reader.ReadLine();
-
-            List<string> files = new List<string>();
-
-            while (name != null)
+            using (WebResponse response = listRequest.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
             {
-                if (name != "." && name != "..")
-                    files.Add(name);
-                name = reader.ReadLine();
+                string name = reader.ReadLine();
+
+                List<string> files = new List<string>();
+
+                while (name != null)
+                {
+                    if (name != "." && name != "..")
+                        files.Add(name);
+                    name = reader.ReadLine();
+                }
+                return files;
             }
-            return files;
         }
 
         public void UploadFile(string remoteFile, string localFile)

@@ -59,12 +59,14 @@ namespace FtpUpdate.Tests
         {
             using (Ambiente ambiente = new Ambiente())
             {
-                foreach (string nome in new[] { "a", "b", "m" })
+                foreach (string nome in new[] { "a", "b", "m", "s" })
                     ambiente.Publicar("Release/App/" + nome + ".exe", "novo " + nome);
+                // s.exe: linha curta, sem os campos finais.
                 string destino = ambiente.PublicarLista(
                     "Release/App/a.exe|2||{0}||Automático|x||",
                     "Release/App/b.exe|1||{0}|||x||",
-                    "Release/App/m.exe|1||{0}||Manual|x||");
+                    "Release/App/m.exe|1||{0}||Manual|x||",
+                    "Release/App/s.exe|1||{0}||Automático");
                 Directory.CreateDirectory(ControllerFtp.Caminho_Pasta_Licenca);
                 File.WriteAllText(ControllerFtp.Caminho_Base_Local, "Release/App/a.exe|1||\nRelease/App/b.exe|1||\n");
 
@@ -76,6 +78,7 @@ namespace FtpUpdate.Tests
                 new ControllerFtp().VerificarArquivos();
 
                 Assert.Equal("novo a", File.ReadAllText(Path.Combine(destino, "a.exe")));
+                Assert.Equal("novo s", File.ReadAllText(Path.Combine(destino, "s.exe")));
                 Assert.False(File.Exists(Path.Combine(destino, "b.exe")));
                 Assert.False(File.Exists(Path.Combine(destino, "m.exe")));
                 Assert.False(File.Exists(ControllerFtp.Caminho_Arquivos_FTP));

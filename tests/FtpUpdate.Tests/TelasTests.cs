@@ -139,6 +139,18 @@ namespace FtpUpdate.Tests
                 Assert.Equal("novo a", File.ReadAllText(Path.Combine(destino, "A", "a.exe")));
                 Assert.Equal("novo c", File.ReadAllText(Path.Combine(destino, "C", "c.exe")));
                 Assert.False(Directory.Exists(Path.Combine(destino, "B")));
+
+                // Um programa marcado que falha é avisado, em vez da mensagem de sucesso.
+                File.Delete(Path.Combine(ambiente.PastaFtp, "Release", "App", "a.exe"));
+                string aviso = null;
+                Ambiente.Responder(confirmacao =>
+                {
+                    confirmacao.DialogResult = DialogResult.Yes;
+                    Ambiente.Responder(mensagem => { aviso = Ambiente.Campo<string>(mensagem, "msgbox_text"); mensagem.Close(); });
+                });
+                Ambiente.Campo<Button>(tela, "btnDownload").PerformClick();
+
+                Assert.Contains("Release/App/a.exe", aviso);
             }
         }
 
@@ -202,6 +214,21 @@ namespace FtpUpdate.Tests
                 Ambiente.Campo<TextBox>(tela, "txtBuscaPrograma").Text = "2.E";
                 Assert.Equal(new[] { "x2.exe" }, Visiveis(tela));
                 Assert.True(tela.Enabled);
+
+                // Abrir Diretório (botão direito na linha) envia o arquivo de mesmo nome da pasta atual.
+                string pastaAtual = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = ambiente.Raiz;
+                try
+                {
+                    File.WriteAllText("x2.exe", "novo 2");
+                    Ambiente.Chamar(Grid(tela), "OnCellMouseUp", new DataGridViewCellMouseEventArgs(1, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+                    Ambiente.Campo<ToolStripMenuItem>(tela, "AbrirDiretorioDevToolStripMenuItem").PerformClick();
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = pastaAtual;
+                }
+                Assert.Equal("novo 2", File.ReadAllText(Path.Combine(ambiente.PastaFtp, "UPDATE", "x2.exe")));
             }
         }
 

@@ -106,52 +106,59 @@ namespace FtpUpdate.DAO_Bases_Arquivos
                 string linha = string.Empty;
 
                 StreamReader sr = new StreamReader(ControllerFtp.Caminho_Arquivos_FTP);
-                while ((linha = sr.ReadLine()) != null)
+                try
                 {
-                    sTipoInstalacao = "";
-                    PlanilhaTO planilha = new PlanilhaTO();
-
-                    string[] values = linha.Split('|');
-
-                    planilha.Programa = values[0].Trim().Replace(StringResolver.Resources2.aaw2ypuPXs(3396), StringResolver.Resources2.aaw2ypuPXs(3020));
-
-                    try
+                    while ((linha = sr.ReadLine()) != null)
                     {
-                        // values[5] throws IndexOutOfRange on rows with fewer than six fields. The
-                        // catch maps that to the default type.
-                        sTipoInstalacao = values[5].Trim() != "" ? values[5].Trim() : StringResolver.Resources2.aaw2ypuPXs(5950);                        
-                    }
-                    catch 
-                    {
-                        sTipoInstalacao = StringResolver.Resources2.aaw2ypuPXs(5950);                        
-                    }
+                        sTipoInstalacao = "";
+                        PlanilhaTO planilha = new PlanilhaTO();
+
+                        string[] values = linha.Split('|');
+                        // A short row reads its missing fields, up to the eighth, as empty.
+                        if (values.Length < 8) values = (linha + new string('|', 8 - values.Length)).Split('|');
+
+                        planilha.Programa = values[0].Trim().Replace(StringResolver.Resources2.aaw2ypuPXs(3396), StringResolver.Resources2.aaw2ypuPXs(3020));
+
+                        try
+                        {
+                            // A blank column 5, as on rows with fewer than six fields, maps to the
+                            // default type.
+                            sTipoInstalacao = values[5].Trim() != "" ? values[5].Trim() : StringResolver.Resources2.aaw2ypuPXs(5950);                        
+                        }
+                        catch 
+                        {
+                            sTipoInstalacao = StringResolver.Resources2.aaw2ypuPXs(5950);                        
+                        }
                                         
 
-                    if ((planilha.Programa != "") && 
-                        ((sTipoInstalacao == tipo) || (sTipoInstalacao == StringResolver.Resources2.aaw2ypuPXs(5950)) || (tipo == StringResolver.Resources2.aaw2ypuPXs(5950))))
-                    {
-                        if (!(planilha.Programa.Contains(StringResolver.Resources2.aaw2ypuPXs(5944))) && (planilha.Programa.Trim() != ""))
+                        if ((planilha.Programa != "") && 
+                            ((sTipoInstalacao == tipo) || (sTipoInstalacao == StringResolver.Resources2.aaw2ypuPXs(5950)) || (tipo == StringResolver.Resources2.aaw2ypuPXs(5950))))
                         {
-                            planilha.Versao = values[1].Trim();
-                            // An unparseable expiry is ignored, leaving the date unset, instead of
-                            // dropping the row.
-                            try
+                            if (!(planilha.Programa.Contains(StringResolver.Resources2.aaw2ypuPXs(5944))) && (planilha.Programa.Trim() != ""))
                             {
-                                if (values[2].Trim() != "") planilha.Vencimento = Convert.ToDateTime(values[2].Trim());
-                            }
-                            catch 
-                            {                                
-                            }                            
-                            planilha.DiretorioSalvar = values[3].Trim();
-                            planilha.ProcessoNome = values[4].Trim();
-                            planilha.NotificarEmail = values[6].Trim();
-                            planilha.Dependencia = values[7].Trim();
-                            lstPlanilha.Add(planilha);
-                        }  
+                                planilha.Versao = values[1].Trim();
+                                // An unparseable expiry is ignored, leaving the date unset, instead of
+                                // dropping the row.
+                                try
+                                {
+                                    if (values[2].Trim() != "") planilha.Vencimento = Convert.ToDateTime(values[2].Trim());
+                                }
+                                catch 
+                                {                                
+                                }                            
+                                planilha.DiretorioSalvar = values[3].Trim();
+                                planilha.ProcessoNome = values[4].Trim();
+                                planilha.NotificarEmail = values[6].Trim();
+                                planilha.Dependencia = values[7].Trim();
+                                lstPlanilha.Add(planilha);
+                            }  
+                        }
                     }
                 }
-
-            sr.Close();
+                finally
+                {
+                    sr.Close();
+                }
             }
 
             return lstPlanilha;
@@ -171,39 +178,46 @@ namespace FtpUpdate.DAO_Bases_Arquivos
                 string linha = string.Empty;
 
                 StreamReader sr = new StreamReader(ControllerFtp.Caminho_Arquivos_FTP);
-                while ((linha = sr.ReadLine()) != null)
+                try
                 {
-                    PlanilhaTO planilha = new PlanilhaTO();
-
-                    string[] values = linha.Split('|');
-
-                    planilha.Programa = values[0].Trim().Replace(StringResolver.Resources2.aaw2ypuPXs(3396), StringResolver.Resources2.aaw2ypuPXs(3020));
-                    if (!(planilha.Programa.Contains(StringResolver.Resources2.aaw2ypuPXs(5944))) && (planilha.Programa.Trim() != ""))
+                    while ((linha = sr.ReadLine()) != null)
                     {
-                        planilha.Versao = values[1].Trim();
-                        try
+                        PlanilhaTO planilha = new PlanilhaTO();
+
+                        string[] values = linha.Split('|');
+                        // A short row reads its missing fields, up to the eighth, as empty.
+                        if (values.Length < 8) values = (linha + new string('|', 8 - values.Length)).Split('|');
+
+                        planilha.Programa = values[0].Trim().Replace(StringResolver.Resources2.aaw2ypuPXs(3396), StringResolver.Resources2.aaw2ypuPXs(3020));
+                        if (!(planilha.Programa.Contains(StringResolver.Resources2.aaw2ypuPXs(5944))) && (planilha.Programa.Trim() != ""))
                         {
-                            if (values[2].Trim() != "") planilha.Vencimento = Convert.ToDateTime(values[2].Trim());                            
+                            planilha.Versao = values[1].Trim();
+                            try
+                            {
+                                if (values[2].Trim() != "") planilha.Vencimento = Convert.ToDateTime(values[2].Trim());                            
+                            }
+                            catch 
+                            {                            
+                            }
+                            planilha.DiretorioSalvar = values[3].Trim();
+                            planilha.ProcessoNome = values[4].Trim();
+                            planilha.NotificarEmail = values[6].Trim();
+                            planilha.Dependencia = values[7].Trim();
+                            try
+                            {
+                                planilha.TipoInstalacao = values[8].Trim();
+                            }
+                            catch 
+                            {                            
+                            }
+                            lstPlanilha.Add(planilha);
                         }
-                        catch 
-                        {                            
-                        }
-                        planilha.DiretorioSalvar = values[3].Trim();
-                        planilha.ProcessoNome = values[4].Trim();
-                        planilha.NotificarEmail = values[6].Trim();
-                        planilha.Dependencia = values[7].Trim();
-                        try
-                        {
-                            planilha.TipoInstalacao = values[8].Trim();
-                        }
-                        catch 
-                        {                            
-                        }
-                        lstPlanilha.Add(planilha);
                     }
                 }
-
-            sr.Close();
+                finally
+                {
+                    sr.Close();
+                }
             }
 
             return lstPlanilha;

@@ -501,8 +501,8 @@ namespace FtpUpdate.Telas
         /// <returns></returns>
         private string RodarProcesso(string strProgramaSelecionado)
         {
-            // Only the return of the last AtualizarPrograma call survives. An error from an
-            // earlier dependency is overwritten by later calls.
+            // The returns of every AtualizarPrograma call are joined, so an error from a
+            // dependency is kept even when the program itself then updates fine.
             String strRetorno = "";
 
             //se a tabela que esta sendo carregada for a web
@@ -547,7 +547,7 @@ namespace FtpUpdate.Telas
                                             if (local.Versao != item.Versao)
                                             {
                                                 //Atualizar Programa se for diferente
-                                                strRetorno = objControllerFtp.AtualizarPrograma(item);
+                                                strRetorno += objControllerFtp.AtualizarPrograma(item);
                                             }
                                             else
                                             {
@@ -575,7 +575,7 @@ namespace FtpUpdate.Telas
                                                     if (!File.Exists(Path.Combine(item.DiretorioSalvar, nomeArq)))
                                                     {
                                                         //significa que o arquivo .Exe foi deletado do diretorio e que tem que atualizar.
-                                                        strRetorno = objControllerFtp.AtualizarPrograma(item);
+                                                        strRetorno += objControllerFtp.AtualizarPrograma(item);
                                                     }
                                                     else
                                                     {
@@ -602,14 +602,14 @@ namespace FtpUpdate.Telas
                                 {
                                     if (!item.ProgramaEncontrado)
                                     {
-                                        strRetorno = objControllerFtp.AtualizarPrograma(item);
+                                        strRetorno += objControllerFtp.AtualizarPrograma(item);
                                     }
                                 }
                             }
                         }//fim validar Dependencia Mãe
 
                         //Atualizar os filhos e verificar se os arquivos foram deletados.
-                        strRetorno = objControllerFtp.AtualizarPrograma(obj);
+                        strRetorno += objControllerFtp.AtualizarPrograma(obj);
 
                         //Cancelar Atualizações
                         ControllerButton(false);
@@ -707,6 +707,7 @@ namespace FtpUpdate.Telas
         private void btnDownload_Click(object sender, EventArgs e)
         {
             bool blnExecutado = false;
+            string strErros = "";
 
             DialogResult result = MessageBox.Show("Você tem certeza que deseja atualizar os programas selecionados?", GlobalConstants.Nome_Sistema, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
@@ -722,6 +723,7 @@ namespace FtpUpdate.Telas
                     int intTotalLinhasGrid = dataGridView1.Rows.Count;
                     pbBarraProgresso.Visible = true;
                     pbBarraProgresso.Maximum = intTotalLinhasGrid;
+                    string strTextoSelecionar = btnSelecionarTodosDownload.Text;
                     btnSelecionarTodosDownload.Text = "&Carregando Atualização...";
                     // Every row is checked, including rows hidden by a filter. A hidden row that
                     // is still checked is updated too.
@@ -736,19 +738,25 @@ namespace FtpUpdate.Telas
                             dataGridView1.Rows[i].Selected = true;
                             string strProgramaSelecionado = dataGridView1.Rows[i].Cells["Programa"].Value.ToString();
                             blnExecutado = true;
-                            // Each program's error text is ignored here. The closing message
-                            // reports only whether anything was selected.
+                            // Each program's error text is kept for the closing message.
                             string retorno = RodarProcesso(strProgramaSelecionado);
+                            if (retorno != "")
+                                strErros += retorno + "\n";
                         }
                     }
 
+                    btnSelecionarTodosDownload.Text = strTextoSelecionar;
                     this.ShowInTaskbar = true;
                     this.Visible = true;
                     this.NotificacaoIcon.Visible = false;
                     pbBarraProgresso.Visible = false;
                 }
 
-                if (blnExecutado)
+                if (strErros != "")
+                {
+                    MessageBox.Show("Houve um erro na execução dos programas selecionados.\n" + strErros, GlobalConstants.Nome_Sistema, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+                else if (blnExecutado)
                 {
                     TelaAguarde objTelaAguarde = new TelaAguarde(1, "Todos os programas selecionados foram executados, por favor aguarde a execução...");
                     objTelaAguarde.Show();
@@ -787,9 +795,9 @@ namespace FtpUpdate.Telas
                 {
                     int indiceLinha = e.RowIndex;
                     DataGridViewRow dr = dataGridView1.Rows[e.RowIndex];
-                    // Column 2 is the "Linha" column. The directory item is enabled only when that
-                    // text contains "ABRIR DIRETÓRIO".
-                    if (dr.Cells[2].Value.ToString().Contains("ABRIR DIRETÓRIO"))
+                    // Column 4 is the "ABRIR DIRETÓRIO" button column, whose value is the column's
+                    // text on every row. The directory item is enabled only when it holds that text.
+                    if (dr.Cells[4].Value.ToString().Contains("ABRIR DIRETÓRIO"))
                     {
                         AbrirDiretorioDevToolStripMenuItem.Enabled = true;
                         AbrirDiretorioDevToolStripMenuItem.Visible = true;
