@@ -652,7 +652,8 @@ namespace FtpUpdate.Telas
         private void btnSelecionarTodosDownload_Click(object sender, EventArgs e)
         {
             // The branch is chosen by the button's current text, including the '&' mnemonic. Any
-            // other text, such as the one set during download, leads to the deselect branch.
+            // other text leads to the deselect branch; the one set during download is put back
+            // when the download ends.
             if (btnSelecionarTodosDownload.Text == "&Selecionar Todos")
             {
                 if (dataGridView1.Rows.Count > 0)
