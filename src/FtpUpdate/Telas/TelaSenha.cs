@@ -109,13 +109,13 @@ namespace FtpUpdate.Telas
         }
 
         /// <summary>
-        /// Enter (char 13) validates. Any other key clears the failure colour so the user sees a
+        /// Enter validates. Any other key clears the failure colour so the user sees a
         /// fresh attempt.
         /// </summary>
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
            
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
 	        {
                 Validar();
 	        }
@@ -128,10 +128,10 @@ namespace FtpUpdate.Telas
         private void tempo_Tick(object sender, EventArgs e)
         {
             // Example: after 15 ticks cont is 185, and the button shows 18 seconds left.
-            cont = (cont - 1);
+            cont = cont - 1;
             button1.Text = StringResolver.Resources2.aaw2ypuPXs(1136) + (cont / 10) + StringResolver.Resources2.aaw2ypuPXs(1148);
             // Exact equality works only because cont drops by one per tick from a positive start.
-            if (cont == (0))
+            if (cont == 0)
             {
                 this.Close();
                 this.Dispose();
@@ -142,7 +142,7 @@ namespace FtpUpdate.Telas
         {
             // Validates automatically once more than five characters are typed. With MaxLength 10,
             // this runs on every keystroke from the sixth to the tenth.
-            if (textBox1.Text.Length>(5))
+            if (textBox1.Text.Length > 5)
             {
                 Validar();
             }
