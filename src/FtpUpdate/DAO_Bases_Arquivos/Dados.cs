@@ -20,7 +20,6 @@ namespace FtpUpdate.DAO_Bases_Arquivos
         public List<PlanilhaTO> LerBaseLocal() 
 	    {            
             List<PlanilhaTO> lstPlanilha = new List<PlanilhaTO>();            
-            List<string> lstLinhasBase = new List<string>();
 
             try
             {
@@ -98,7 +97,6 @@ namespace FtpUpdate.DAO_Bases_Arquivos
             string tipo = "Automático";
 
             List<PlanilhaTO> lstPlanilha = new List<PlanilhaTO>();
-            List<string> lstLinhasBase = new List<string>();
 
             if (File.Exists(ControllerFtp.Caminho_Arquivos_FTP))
             {
@@ -171,7 +169,6 @@ namespace FtpUpdate.DAO_Bases_Arquivos
         public List<PlanilhaTO> LerWebManual()
         {
             List<PlanilhaTO> lstPlanilha = new List<PlanilhaTO>();
-            List<string> lstLinhasBase = new List<string>();
 
             if (File.Exists(ControllerFtp.Caminho_Arquivos_FTP))
             {

@@ -143,7 +143,6 @@ namespace FtpUpdate.Telas
                 MessageBox.Show("Ocorreu um erro ao carregar os programas da pasta UPDATE.\nCaso o erro persista contate o setor de T.I.", GlobalConstants.Nome_Sistema, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
 
-            int intSequencia = 1;
             if (lstNomeExe.Count > 0)
             {
                 this.btnSelecionarTodosDownload.Visible = true;
@@ -151,7 +150,6 @@ namespace FtpUpdate.Telas
                 foreach (string item in lstNomeExe)
                 {
                     dataGridView1.Rows.Add(false, item, item);
-                    intSequencia++;
                 }
             }
             else
@@ -206,7 +204,6 @@ namespace FtpUpdate.Telas
                     if (dataGridView1.Rows.Count > 0)
                         dataGridView1.Rows.Clear();
 
-                    int sequencia = 1;
                     if (lstNomeExe.Count > 0)
                     {
                         this.btnSelecionarTodosDownload.Visible = true;
@@ -217,7 +214,6 @@ namespace FtpUpdate.Telas
                             if (item.ToUpper().Contains(txtBuscaPrograma.Text.ToUpper().Trim()))
                             {
                                 dataGridView1.Rows.Add(false, item, item);
-                                sequencia++;
                             }
                         }
                     }
@@ -227,7 +223,6 @@ namespace FtpUpdate.Telas
                     if (dataGridView1.Rows.Count > 0)
                         dataGridView1.Rows.Clear();
 
-                    int sequencia = 1;
                     if (lstNomeExe.Count > 0)
                     {
                         this.btnSelecionarTodosDownload.Visible = true;
@@ -235,7 +230,6 @@ namespace FtpUpdate.Telas
                         foreach (string item in lstNomeExe)
                         {
                             dataGridView1.Rows.Add(false, item, item);
-                            sequencia++;
                         }
                     }
                 }
@@ -794,7 +788,6 @@ namespace FtpUpdate.Telas
                 }
                 else
                 {
-                    int indiceLinha = e.RowIndex;
                     DataGridViewRow dr = dataGridView1.Rows[e.RowIndex];
                     // Column 4 is the "ABRIR DIRETÓRIO" button column, whose value is the column's
                     // text on every row. The directory item is enabled only when it holds that text.
