@@ -679,7 +679,7 @@ namespace FtpUpdate.Telas
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnUpdate_Click(object sender, EventArgs e)
+        private void lblModoUpdate_DoubleClick(object sender, EventArgs e)
         {
             // The password screen gets today's date as "dd/MM/yyyy". The local update list loads
             // only after a correct password.
@@ -935,7 +935,7 @@ namespace FtpUpdate.Telas
             catch { }
         }
 
-        private void tmrPregunta_Tick(object sender, EventArgs e)
+        private void Timer3_Tick(object sender, EventArgs e)
         {
             try
             {
@@ -949,7 +949,7 @@ namespace FtpUpdate.Telas
             catch { }
         }
 
-        private void abrirDEServiceToolStripMenuItem_Click(object sender, EventArgs e)
+        private void btnAbrirDEService_Click(object sender, EventArgs e)
         {
             Process.Start(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), GlobalConstants.DEService_Exe));
         }
@@ -1322,7 +1322,7 @@ namespace FtpUpdate.Telas
             this.lblModoUpdate.TabIndex = 6;
             this.lblModoUpdate.Text = "Modo Update";
             this.lblModoUpdate.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.lblModoUpdate.DoubleClick += new System.EventHandler(this.btnUpdate_Click);
+            this.lblModoUpdate.DoubleClick += new System.EventHandler(this.lblModoUpdate_DoubleClick);
             // 
             // btnConfig
             // 
@@ -1348,7 +1348,7 @@ namespace FtpUpdate.Telas
             // Timer3
             // 
             this.Timer3.Interval = 60000;
-            this.Timer3.Tick += new System.EventHandler(this.tmrPregunta_Tick);
+            this.Timer3.Tick += new System.EventHandler(this.Timer3_Tick);
             // 
             // btnAbrirDEService
             // 
@@ -1359,7 +1359,7 @@ namespace FtpUpdate.Telas
             this.btnAbrirDEService.TabIndex = 0;
             this.btnAbrirDEService.Text = GlobalConstants.DEService_Exe;
             this.btnAbrirDEService.UseVisualStyleBackColor = true;
-            this.btnAbrirDEService.Click += new System.EventHandler(this.abrirDEServiceToolStripMenuItem_Click);
+            this.btnAbrirDEService.Click += new System.EventHandler(this.btnAbrirDEService_Click);
             // 
             // contextMenuStrip1
             // 
