@@ -50,7 +50,7 @@ namespace FtpUpdate.Telas
         private System.Windows.Forms.Button btnFechaTxt;
         private System.Windows.Forms.Button btnConfigurarFTP;
         private System.Windows.Forms.Label lblModoUpdate;
-        private System.Windows.Forms.Button btnConfig;
+        private System.Windows.Forms.Button btnFiltrar;
         private System.Windows.Forms.Timer Timer1;
         private System.Windows.Forms.Timer Timer2;
         private System.Windows.Forms.Timer Timer3;
@@ -997,11 +997,11 @@ namespace FtpUpdate.Telas
             ExibirDados();
         }
 
-        private void btnConfig_Click(object sender, EventArgs e)
+        private void btnFiltrar_Click(object sender, EventArgs e)
         {
             // The filter menu holds one entry per install type. It is rebuilt each time the web
             // list loads.
-            contextMenuStrip1.Show(btnConfig, new Point(0, btnConfig.Height));
+            contextMenuStrip1.Show(btnFiltrar, new Point(0, btnFiltrar.Height));
         }
 
         protected override void Dispose(bool disposing)
@@ -1047,7 +1047,7 @@ namespace FtpUpdate.Telas
             this.btnFechaTxt = new System.Windows.Forms.Button();
             this.btnConfigurarFTP = new System.Windows.Forms.Button();
             this.lblModoUpdate = new System.Windows.Forms.Label();
-            this.btnConfig = new System.Windows.Forms.Button();
+            this.btnFiltrar = new System.Windows.Forms.Button();
             this.Timer1 = new System.Windows.Forms.Timer(this.components);
             this.Timer2 = new System.Windows.Forms.Timer(this.components);
             this.Timer3 = new System.Windows.Forms.Timer(this.components);
@@ -1324,16 +1324,16 @@ namespace FtpUpdate.Telas
             this.lblModoUpdate.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblModoUpdate.DoubleClick += new System.EventHandler(this.lblModoUpdate_DoubleClick);
             // 
-            // btnConfig
+            // btnFiltrar
             // 
-            this.btnConfig.Location = new System.Drawing.Point(252, 11);
-            this.btnConfig.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
-            this.btnConfig.Name = "btnConfig";
-            this.btnConfig.Size = new System.Drawing.Size(81, 25);
-            this.btnConfig.TabIndex = 0;
-            this.btnConfig.Text = "Filtrar";
-            this.btnConfig.UseVisualStyleBackColor = true;
-            this.btnConfig.Click += new System.EventHandler(this.btnConfig_Click);
+            this.btnFiltrar.Location = new System.Drawing.Point(252, 11);
+            this.btnFiltrar.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.btnFiltrar.Name = "btnFiltrar";
+            this.btnFiltrar.Size = new System.Drawing.Size(81, 25);
+            this.btnFiltrar.TabIndex = 0;
+            this.btnFiltrar.Text = "Filtrar";
+            this.btnFiltrar.UseVisualStyleBackColor = true;
+            this.btnFiltrar.Click += new System.EventHandler(this.btnFiltrar_Click);
             // 
             // Timer1
             // 
@@ -1382,7 +1382,7 @@ namespace FtpUpdate.Telas
             this.Controls.Add(this.btnDownload);
             this.Controls.Add(this.btnConfigurarFTP);
             this.Controls.Add(this.btnAbrirDEService);
-            this.Controls.Add(this.btnConfig);
+            this.Controls.Add(this.btnFiltrar);
             this.Controls.Add(this.btnAtualizar);
             this.Controls.Add(this.lblModoUpdate);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
