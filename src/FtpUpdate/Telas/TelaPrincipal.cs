@@ -391,7 +391,7 @@ namespace FtpUpdate.Telas
                     if (instalacao.ToUpper().Trim() == item)
                     {
                         rw.Visible = true;
-                        rw.Cells[0].Value = true;
+                        rw.Cells[colSelecionar.Name].Value = true;
                     }
                     else
                     {
@@ -656,7 +656,7 @@ namespace FtpUpdate.Telas
                     int intContLinhasGrid = dataGridView1.Rows.Count;
                     for (int i = 0; i < intContLinhasGrid; i++)
                     {
-                        dataGridView1.Rows[i].Cells[0].Value = true;
+                        dataGridView1.Rows[i].Cells[colSelecionar.Name].Value = true;
                     }
                 }
             }
@@ -668,7 +668,7 @@ namespace FtpUpdate.Telas
                     int intContLinhasGrid = dataGridView1.Rows.Count;
                     for (int i = 0; i < intContLinhasGrid; i++)
                     {
-                        dataGridView1.Rows[i].Cells[0].Value = false;
+                        dataGridView1.Rows[i].Cells[colSelecionar.Name].Value = false;
                     }
                 }
             }
@@ -727,7 +727,7 @@ namespace FtpUpdate.Telas
                         // The progress value runs from 1 to the row count, which is the bar's
                         // Maximum, so it never goes out of range.
                         pbBarraProgresso.Value = i + 1;
-                        bool chkSelecionado = Convert.ToBoolean(dataGridView1.Rows[i].Cells[0].Value);
+                        bool chkSelecionado = Convert.ToBoolean(dataGridView1.Rows[i].Cells[colSelecionar.Name].Value);
                         if (chkSelecionado)
                         {
                             dataGridView1.Rows[i].Selected = true;
@@ -789,9 +789,9 @@ namespace FtpUpdate.Telas
                 else
                 {
                     DataGridViewRow dr = dataGridView1.Rows[e.RowIndex];
-                    // Column 4 is the "ABRIR DIRETÓRIO" button column, whose value is the column's
-                    // text on every row. The directory item is enabled only when it holds that text.
-                    if (dr.Cells[4].Value.ToString().Contains("ABRIR DIRETÓRIO"))
+                    // The "ABRIR DIRETÓRIO" button column's value is the column's text on every row.
+                    // The directory item is enabled only when it holds that text.
+                    if (dr.Cells[colAbrirDiretorio.Name].Value.ToString().Contains("ABRIR DIRETÓRIO"))
                     {
                         AbrirDiretorioDevToolStripMenuItem.Enabled = true;
                         AbrirDiretorioDevToolStripMenuItem.Visible = true;
