@@ -286,7 +286,7 @@ namespace FtpUpdate.Telas
 
             if (lstBasePlanilhaWeb.Count > 0)
             {
-                // 1. Extrair distintos
+                // Extrair distintos
                 HashSet<string> distintosCopia = new HashSet<string>();
                 foreach (PlanilhaTO item in lstBasePlanilhaWeb)
                 {
