@@ -337,7 +337,7 @@ namespace FtpUpdate.Telas
                     // through the program that names them with '*'.
                     if (item.Dependencia != "")
                     {
-                        if (item.Dependencia.ToCharArray().Contains('*'))
+                        if (item.Dependencia.Contains("*"))
                         {
                             dataGridView1.Rows.Add(false, item.Programa, nomeExe, item.Versao, "ABRIR DIRETÓRIO", item.TipoInstalacao);
                         }
